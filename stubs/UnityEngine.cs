@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (namespace UnityEngine): the types and members that LevelManager calls,
-// and the few that a scene is built from. It is not Unity: nothing is drawn, heard or simulated.
+// and the few that a scene is built from. It is not Unity: nothing is drawn or heard, and no physics runs.
 using System.Collections.Generic;
 using System.Linq;
 
