@@ -103,7 +103,7 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        coins_Text.text = coins_Text.text = PlayerPrefs.GetInt("Coins", 0).ToString();
+        coins_Text.text = PlayerPrefs.GetInt("Coins", 0).ToString();
 
         // Traffic delays start from this call, not from the end of the countdown. A 5 s wave
         // therefore appears about 2 s after the car is released at 3.0 s.
