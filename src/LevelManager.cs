@@ -62,8 +62,6 @@ public class LevelManager : MonoBehaviour
 
     public Text coins_Text;
 
-    int value;
-
     /// <summary>
     /// Runs before Start, so the chosen car is already active when Func looks it up by tag.
     /// </summary>
@@ -182,8 +180,7 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     void Func()
     {
-         value = PlayerPrefs.GetInt("Level");
-        switch (value)
+        switch (PlayerPrefs.GetInt("Level"))
         {
             case 1:
                 Levels[0].gameObject.SetActive(true);
