@@ -63,7 +63,7 @@ public class LevelManager : MonoBehaviour
     public Text coins_Text;
 
     /// <summary>
-    /// Runs before Start, so the chosen car is already active when Func looks it up by tag.
+    /// Runs before Start, so the chosen car is already active when LevelFunc looks it up by tag.
     /// </summary>
     private void Awake()
     {
@@ -95,7 +95,7 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Order matters here. Func locates the car through the "Vehicle" tag, which relies on Awake
+    /// Order matters here. LevelFunc locates the car through the "Vehicle" tag, which relies on Awake
     /// having activated it. The Invoke calls only queue work, so the steps that follow still run in
     /// this same frame.
     /// </summary>
@@ -115,7 +115,7 @@ public class LevelManager : MonoBehaviour
         // s.
         Invoke("numbaring", 0.2f);
         MobileController();
-        Func();
+        LevelFunc();
         TrafficSignalFunc();
         // These level groups are chained with else-if, so each level gets at most one of these
         // effects: no brake, fog, or fuel.
@@ -178,7 +178,7 @@ public class LevelManager : MonoBehaviour
     /// Activates the level root and moves the car to that level's spawn. A level outside 1 to 26
     /// activates nothing and leaves the car where the scene placed it.
     /// </summary>
-    void Func()
+    void LevelFunc()
     {
         switch (PlayerPrefs.GetInt("Level"))
         {
